@@ -50,6 +50,16 @@ public class LoadResourceC : MonoBehaviour {
 		WWW bundle = new WWW(temp);
 		bundle.threadPriority = ThreadPriority.High;
 		yield return bundle;
+		// Unlike the bar's loader, a failed request is not retried: the item is removed and the
+		// chain goes on.
+		if(bundle.error != null){
+			bundle.Dispose();
+			res.RemoveAt(0);
+			if(res.Count > 0){
+				StartCoroutine(loadAtlas(res[0]));
+			}
+			yield break;
+		}
 		// Each name maps to one static slot; a name outside these leaves every slot unchanged.
 		if(resName == "font"){
 			MyUISettingsC.fondForDanic = bundle.assetBundle.Load ("MyDanicFont",typeof(UIFont)) as UIFont;
@@ -64,9 +74,8 @@ public class LoadResourceC : MonoBehaviour {
 		}if(resName == "iconantlas4"){
 			MyUISettingsC.iconantlas4 = bundle.assetBundle.Load("iconantlas4",typeof(UIAtlas)) as UIAtlas;
 		}
-		// Unlike the bar's loader, a failed request is not retried here before the item is
-		// removed.
 		bundle.assetBundle.Unload(false);
+		bundle.Dispose();
 		res.RemoveAt(0);
 		if(res.Count > 0){
 			StartCoroutine(loadAtlas(res[0]));

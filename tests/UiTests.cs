@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -38,6 +39,23 @@ public class UiTests
 		Assert.Same(font, MyUISettingsC.fondForDanic);
 		UIAtlas[] atlases = { MyUISettingsC.iconantlas3, MyUISettingsC.atlas_number, MyUISettingsC.iconantlas1, MyUISettingsC.iconantlas2 };
 		Assert.Equal(new[] { "iconantlas3", "number", "iconantlas1", "iconantlas2" }, atlases.Select(a => a.name));
+	}
+
+	// A sheet that cannot be had is passed over and the rest still load.
+	[Fact]
+	public void FailedSharedResourceIsSkipped()
+	{
+		Host.Start();
+		Application.streamingAssetsPath = Directory.CreateTempSubdirectory().FullName;
+		Directory.CreateDirectory(UrlManagerC.ResourcesRootPath("/uiatlas"));
+		foreach (string name in new[] { "iconantlas3", "font", "iconantlas1", "iconantlas2", "iconantlas4" })
+		{
+			File.WriteAllBytes(UrlManagerC.ResourcesRootPath("/uiatlas/" + UrlManagerC.getTypeByPlatForm(name)), new byte[0]);
+		}
+		new GameObject("Resources").AddComponent<LoadResourceC>();
+		Host.RunUntil(() => MyUISettingsC.iconantlas4 != null);
+		Assert.Null(MyUISettingsC.atlas_number);
+		Assert.NotNull(MyUISettingsC.iconantlas2);
 	}
 
 	[Fact]
