@@ -16,7 +16,7 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 	private int _depth = 0;
 	private float _labelZ = 0;
 	private bool _needUpdate =false;
-	private string _text;
+	private string _text = "button";
 	private int _fx = 0;
 	private int _fy = 0;
 	private float _cZ =0;
@@ -190,7 +190,9 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 			}
 			
 			_isSelected = value;
-			if (_bg != null) {
+			// A disabled button keeps its disabled skin; changeSize applies the selection once it is
+			// enabled again.
+			if (_bg != null && _enabled) {
 				setSelect();
 			}
 		}
