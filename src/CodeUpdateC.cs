@@ -70,6 +70,8 @@ public class CodeUpdateC : MonoBehaviour
 
 	private int downloadProgress;
 
+	private bool isStarted;
+
 	private IEnumerator Start()
 	{
 		SDKPlatformC.Init();
@@ -96,6 +98,8 @@ public class CodeUpdateC : MonoBehaviour
 			}
 		}
 
+		resPathWww.Dispose();
+
 		this.Next();
 	}
 
@@ -107,7 +111,10 @@ public class CodeUpdateC : MonoBehaviour
 		{
 			this.GetResPath();
 
-			this.Next();
+			if (!this.isStarted)
+			{
+				this.Next();
+			}
 		}
 	}
 
@@ -139,6 +146,8 @@ public class CodeUpdateC : MonoBehaviour
 
 	private void Next()
 	{
+		this.isStarted = true;
+
 		if (UrlManagerC.ࡥ)
 		{
 			this.gotoAutoUpdate();
@@ -208,6 +217,8 @@ public class CodeUpdateC : MonoBehaviour
 		{
 			this.StartCoroutine(this.loadAtlas(atlasName));
 		}
+
+		atlasWww.Dispose();
 	}
 
 	public void ClickQuitGame()
@@ -221,12 +232,12 @@ public class CodeUpdateC : MonoBehaviour
 
 	private void delayLoad()
 	{
-		this.StartCoroutine(this.loadInlayVersion());
+		this.StartCoroutine("loadInlayVersion");
 	}
 
 	private void loadServerVersion()
 	{
-		this.StartCoroutine(this.loadServerVersionScript());
+		this.StartCoroutine("loadServerVersionScript");
 	}
 
 	private IEnumerator loadInlayVersion()
@@ -269,6 +280,10 @@ public class CodeUpdateC : MonoBehaviour
 
 					this.loadServerVersion();
 				}
+				else
+				{
+					this.gotoNextScene();
+				}
 			}
 			else
 			{
@@ -277,6 +292,8 @@ public class CodeUpdateC : MonoBehaviour
 		}
 		else if (this.inlayVersionWww != null && this.inlayVersionWww.error != null)
 		{
+			this.inlayVersionWww.Dispose();
+
 			this.inlayVersionWww = null;
 
 			this.inlayVersionRetries--;
@@ -287,7 +304,7 @@ public class CodeUpdateC : MonoBehaviour
 			}
 			else
 			{
-				this.StartCoroutine(this.loadInlayVersion());
+				this.StartCoroutine("loadInlayVersion");
 			}
 		}
 	}
@@ -303,7 +320,7 @@ public class CodeUpdateC : MonoBehaviour
 
 	private void gotoNextScene()
 	{
-		this.StartCoroutine(this.loadLocalDll("message_protobuf.unity3d"));
+		this.StartCoroutine("loadLocalDll", "message_protobuf.unity3d");
 	}
 
 	private IEnumerator loadLocalDll(string dllName)
@@ -360,7 +377,7 @@ public class CodeUpdateC : MonoBehaviour
 
 				this.localDllWww = null;
 
-				this.StartCoroutine(this.loadLocalDll("work.unity3d"));
+				this.StartCoroutine("loadLocalDll", "work.unity3d");
 
 				LoadingScreenC.getInstance().setPrgress(string.Format("正在加载{0}%", 75), 75);
 			}
@@ -381,6 +398,8 @@ public class CodeUpdateC : MonoBehaviour
 		}
 		else if (this.localDllWww != null && this.localDllWww.error != null)
 		{
+			this.localDllWww.Dispose();
+
 			this.localDllWww = null;
 
 			this.localDllRetries--;
@@ -393,7 +412,7 @@ public class CodeUpdateC : MonoBehaviour
 			{
 				this.StopCoroutine("loadLocalDll");
 
-				this.StartCoroutine(this.loadLocalDll(dllName));
+				this.StartCoroutine("loadLocalDll", dllName);
 			}
 		}
 	}
@@ -463,6 +482,8 @@ public class CodeUpdateC : MonoBehaviour
 		}
 		else if (this.serverVersionWww != null && this.serverVersionWww.error != null)
 		{
+			this.serverVersionWww.Dispose();
+
 			this.serverVersionWww = null;
 
 			this.serverVersionRetries--;
@@ -479,7 +500,7 @@ public class CodeUpdateC : MonoBehaviour
 			{
 				this.StopCoroutine("loadServerVersionScript");
 
-				this.StartCoroutine(this.loadServerVersionScript());
+				this.StartCoroutine("loadServerVersionScript");
 			}
 		}
 	}
@@ -490,7 +511,7 @@ public class CodeUpdateC : MonoBehaviour
 
 		if (File.Exists(this.localVersionPath))
 		{
-			this.StartCoroutine(this.loadDllScript());
+			this.StartCoroutine("loadDllScript");
 		}
 		else
 		{
@@ -526,7 +547,7 @@ public class CodeUpdateC : MonoBehaviour
 
 		StreamWriter writer = new StreamWriter(stream);
 
-		writer.Write(this.serverVersion);
+		writer.Write(Math.Max(this.serverVersion, this.localVersion));
 
 		writer.Close();
 
@@ -549,12 +570,16 @@ public class CodeUpdateC : MonoBehaviour
 		{
 			this.localVersion = long.Parse(this.localVersionWww.text);
 
+			this.localVersionWww.Dispose();
+
 			this.localVersionWww = null;
 
 			this.checkVersion();
 		}
 		else if (this.localVersionWww != null && this.localVersionWww.error != null)
 		{
+			this.localVersionWww.Dispose();
+
 			this.localVersionWww = null;
 
 			this.localVersionRetries--;
@@ -567,7 +592,7 @@ public class CodeUpdateC : MonoBehaviour
 			{
 				this.StopCoroutine("loadDllScript");
 
-				this.StartCoroutine(this.loadDllScript());
+				this.StartCoroutine("loadDllScript");
 			}
 		}
 	}
@@ -592,7 +617,7 @@ public class CodeUpdateC : MonoBehaviour
 
 	private void toLoadServerDll()
 	{
-		this.StartCoroutine(this.loadServerDllToLocalScript(this.currentDllName));
+		this.StartCoroutine("loadServerDllToLocalScript", this.currentDllName);
 	}
 
 	private IEnumerator loadServerDllToLocalScript(string dllName)
@@ -636,7 +661,7 @@ public class CodeUpdateC : MonoBehaviour
 
 				this.updateStep = 3;
 
-				this.StartCoroutine(this.loadServerDllToLocalScript("work.unity3d"));
+				this.StartCoroutine("loadServerDllToLocalScript", "work.unity3d");
 			}
 			else if (dllName == "work.unity3d")
 			{
@@ -645,6 +670,10 @@ public class CodeUpdateC : MonoBehaviour
 		}
 		else if (this.serverDllWww != null && this.serverDllWww.error != null)
 		{
+			this.serverDllWww.Dispose();
+
+			this.serverDllWww = null;
+
 			this.serverDllRetries--;
 
 			if (this.serverDllRetries <= 0)
@@ -659,12 +688,12 @@ public class CodeUpdateC : MonoBehaviour
 			{
 				this.StopCoroutine("loadServerDllToLocalScript");
 
-				this.StartCoroutine(this.loadServerDllToLocalScript(dllName));
+				this.StartCoroutine("loadServerDllToLocalScript", dllName);
 			}
 		}
 	}
 
-	private void FixedUpdate()
+	private void LateUpdate()
 	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
@@ -739,7 +768,7 @@ public class CodeUpdateC : MonoBehaviour
 
 							this.StopCoroutine("loadServerDllToLocalScript");
 
-							this.StartCoroutine(this.loadServerDllToLocalScript(this.currentDllName));
+							this.StartCoroutine("loadServerDllToLocalScript", this.currentDllName);
 						}
 					}
 				}
@@ -770,7 +799,7 @@ public class CodeUpdateC : MonoBehaviour
 
 					this.StopCoroutine("loadInlayVersion");
 
-					this.StartCoroutine(this.loadInlayVersion());
+					this.StartCoroutine("loadInlayVersion");
 				}
 			}
 		}
@@ -803,7 +832,7 @@ public class CodeUpdateC : MonoBehaviour
 
 					this.StopCoroutine("loadServerVersionScript");
 
-					this.StartCoroutine(this.loadServerVersionScript());
+					this.StartCoroutine("loadServerVersionScript");
 				}
 			}
 		}
@@ -832,7 +861,7 @@ public class CodeUpdateC : MonoBehaviour
 
 					this.StopCoroutine("loadDllScript");
 
-					this.StartCoroutine(this.loadDllScript());
+					this.StartCoroutine("loadDllScript");
 				}
 			}
 		}
@@ -857,7 +886,7 @@ public class CodeUpdateC : MonoBehaviour
 				{
 					this.StopCoroutine("loadLocalDll");
 
-					this.StartCoroutine(this.loadLocalDll(this.currentDllName));
+					this.StartCoroutine("loadLocalDll", this.currentDllName);
 				}
 			}
 		}

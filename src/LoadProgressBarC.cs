@@ -27,7 +27,7 @@ public class LoadProgressBarC : MonoBehaviour {
 	
 	private void Start(){		
 		 
-		StartCoroutine(loadAtlas("iconantlas3"));
+		StartCoroutine("loadAtlas", "iconantlas3");
 		
 		if (! param.ContainsKey ("label")) {
 			param["label"]=string.Empty;
@@ -64,8 +64,9 @@ public class LoadProgressBarC : MonoBehaviour {
 		}else{
 			// Retries without delay or limit until the sheet arrives, so an unreachable path keeps
 			// requesting forever.
-			StartCoroutine (loadAtlas ("iconantlas3"));
+			StartCoroutine ("loadAtlas", "iconantlas3");
 		}
+		bundle.Dispose();
 	}
 	
 	protected void createChildren(){
@@ -224,8 +225,9 @@ public class LoadProgressBarC : MonoBehaviour {
 	
 
 	public void dispose(){
-		// Clears the shared sheet so the next bar fetches it again.
+		// Stops loading and polling, and clears the shared sheet so the next bar fetches it again.
 		StopCoroutine ("loadAtlas");
+		CancelInvoke ();
 
 		MyUISettingsC.iconantlas3 = null;
 	}

@@ -180,17 +180,33 @@ namespace UnityEngine
 		// Runs the routine at once up to its first yield; the frame loop steps it on from there.
 		public void StartCoroutine(IEnumerator routine)
 		{
-			Engine.Routine r = new Engine.Routine { owner = this, body = routine };
-			if (Engine.Step(r))
+			StartCoroutine(new Engine.Routine { owner = this, body = routine });
+		}
+
+		// Starts this behaviour's method of that name, with value as its one argument if given.
+		public void StartCoroutine(string methodName, object value = null)
+		{
+			object body = value == null ? Engine.Send(this, methodName) : Engine.Send(this, methodName, value);
+			StartCoroutine(new Engine.Routine { owner = this, body = (IEnumerator)body, name = methodName });
+		}
+
+		private void StartCoroutine(Engine.Routine r)
+		{
+			if (Engine.Step(r) && !r.stopped)
 			{
 				Engine.routines.Add(r);
 			}
 		}
 
-		// Unity stops only the coroutines that StartCoroutine(string) started under that name; this
-		// project starts every coroutine from an IEnumerator, so there is none to stop.
+		// As in Unity, stops only the coroutines that StartCoroutine(string) started under that name;
+		// one that stops itself ends at its next yield.
 		public void StopCoroutine(string methodName)
 		{
+			foreach (Engine.Routine r in Engine.routines.Where(r => r.owner == this && r.name == methodName).ToArray())
+			{
+				r.stopped = true;
+				Engine.routines.Remove(r);
+			}
 		}
 
 		public void Invoke(string methodName, float time)
@@ -218,7 +234,7 @@ namespace UnityEngine
 
 	/// <summary>
 	/// The player's part: each frame calls Start once on new behaviours (an IEnumerator Start runs as
-	/// a coroutine), then FixedUpdate and Update, advances the clock, fires due Invoke calls and steps
+	/// a coroutine), then Update and LateUpdate, advances the clock, fires due Invoke calls and steps
 	/// the coroutines of live behaviours. Exceptions are logged, as the player does, and the loop goes on.
 	/// </summary>
 	public static class Engine
@@ -233,6 +249,8 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator body;
+			public string name;
+			public bool stopped;
 		}
 
 		internal class Timer
@@ -258,7 +276,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (string method in new[] { "FixedUpdate", "Update" })
+			foreach (string method in new[] { "Update", "LateUpdate" })
 			{
 				foreach (MonoBehaviour b in behaviours)
 				{
@@ -287,7 +305,7 @@ namespace UnityEngine
 			// A request is done when made, so a routine waiting on one goes on in the next frame.
 			foreach (Routine r in routines.ToArray())
 			{
-				if (!r.owner || !Step(r))
+				if (!r.stopped && (!r.owner || !Step(r)))
 				{
 					routines.Remove(r);
 				}

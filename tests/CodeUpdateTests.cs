@@ -61,6 +61,19 @@ public class CodeUpdateTests
 		Assert.True(File.Exists(Root("work.unity3d")));
 	}
 
+	// A channel that arrives after Start went on without one starts no second update.
+	[Fact]
+	public void LateChannelStartsNoSecondUpdate()
+	{
+		Host.Start();
+		CodeUpdateC update = Host.StartUpdate();
+		Engine.Frame();
+		update.ReceiveChannelID("test");
+		Host.RunUntil(() => update.GetComponent<SDKLogoDLL>() != null);
+		Engine.Frame();
+		Assert.Single(Debug.log, line => line == "loadInlayVersion");
+	}
+
 	[Fact]
 	public void UnreachableServerVersionOffersReconnectAfterItsRetries()
 	{
