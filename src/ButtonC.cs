@@ -208,7 +208,7 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 			if (_groupName == value) {
 				return ;
 			} else if (_groupName != null) {
-				ButtonGroupC.getGroup (_groupName).reomve (this);
+				ButtonGroupC.getGroup (_groupName).remove (this);
 			}
 			
 			_groupName = value;
@@ -313,7 +313,7 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 		}
 	}
 
-	public void setColloderZ(float z){
+	public void setColliderZ(float z){
 		_cZ = z;
 		_needUpdate = true;
 	}
@@ -327,7 +327,7 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 	}
 	void OnDestroy(){
 		if (_groupName != null) {
-			ButtonGroupC.getGroup (_groupName).reomve (this);
+			ButtonGroupC.getGroup (_groupName).remove (this);
 		}
 	}
 	

@@ -36,7 +36,7 @@ public class ButtonGroupC
 			this._list.Add (c);
 		}
 	}
-	public void reomve (Component comp)
+	public void remove (Component comp)
 	{
 		if (this._list.IndexOf (comp) >= 0) {
 			this._list.Remove (comp);

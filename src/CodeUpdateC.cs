@@ -169,7 +169,7 @@ public class CodeUpdateC : MonoBehaviour
 
 			LoadingScreenC.getInstance().show(2, 100);
 
-			LoadingScreenC.getInstance().setPrgress("正在检查程序更新", 0);
+			LoadingScreenC.getInstance().setProgress("正在检查程序更新", 0);
 
 			if (!Directory.Exists(UrlManagerC.ResourcesRootPath(string.Empty)))
 			{
@@ -379,7 +379,7 @@ public class CodeUpdateC : MonoBehaviour
 
 				this.StartCoroutine("loadLocalDll", "work.unity3d");
 
-				LoadingScreenC.getInstance().setPrgress(string.Format("正在加载{0}%", 75), 75);
+				LoadingScreenC.getInstance().setProgress(string.Format("正在加载{0}%", 75), 75);
 			}
 			else if (dllName == "work.unity3d")
 			{
@@ -391,7 +391,7 @@ public class CodeUpdateC : MonoBehaviour
 
 				this.localDllWww = null;
 
-				LoadingScreenC.getInstance().setPrgress(string.Format("正在加载{0}%", 100), 100);
+				LoadingScreenC.getInstance().setProgress(string.Format("正在加载{0}%", 100), 100);
 
 				this.Invoke("gotoAutoUpdate", 1f / 2f);
 			}
@@ -707,7 +707,7 @@ public class CodeUpdateC : MonoBehaviour
 		{
 			this.updateProgress = (int)((float)this.updateStep / 4f * 100f);
 
-			LoadingScreenC.getInstance().setPrgress(string.Format("正在更新程序{0}%", this.updateProgress), this.updateProgress);
+			LoadingScreenC.getInstance().setProgress(string.Format("正在更新程序{0}%", this.updateProgress), this.updateProgress);
 
 			if (this.updateStep >= 4)
 			{
@@ -731,13 +731,13 @@ public class CodeUpdateC : MonoBehaviour
 				{
 					this.downloadProgress = (int)(this.serverDllWww.progress * 100f);
 
-					LoadingScreenC.getInstance().setPrgress(string.Format("正在下载通信协议{0}%", this.downloadProgress), this.downloadProgress);
+					LoadingScreenC.getInstance().setProgress(string.Format("正在下载通信协议{0}%", this.downloadProgress), this.downloadProgress);
 				}
 				else if (this.currentDllName == "work.unity3d")
 				{
 					this.downloadProgress = (int)(this.serverDllWww.progress * 100f);
 
-					LoadingScreenC.getInstance().setPrgress(string.Format("正在下载程序{0}%", this.downloadProgress), this.downloadProgress);
+					LoadingScreenC.getInstance().setProgress(string.Format("正在下载程序{0}%", this.downloadProgress), this.downloadProgress);
 				}
 
 				if (Time.realtimeSinceStartup - this.loadStartTime > ServerDllTimeout)

@@ -148,7 +148,7 @@ public class LoadProgressBarC : MonoBehaviour {
 		
 		label = NGUITools.AddWidget<UILabel> (go);
 		label.fontSize = 25;
-		label.bitmapFont = MyUISettingsC.fondForDanic;
+		label.bitmapFont = MyUISettingsC.fontForDanic;
 		label.pivot = UIWidget.Pivot.Center;
 		label.text = param ["label"].ToString ();
 		label.transform.localScale = Vector3.one * scale;

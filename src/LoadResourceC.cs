@@ -62,7 +62,7 @@ public class LoadResourceC : MonoBehaviour {
 		}
 		// Each name maps to one static slot; a name outside these leaves every slot unchanged.
 		if(resName == "font"){
-			MyUISettingsC.fondForDanic = bundle.assetBundle.Load ("MyDanicFont",typeof(UIFont)) as UIFont;
+			MyUISettingsC.fontForDanic = bundle.assetBundle.Load ("MyDanicFont",typeof(UIFont)) as UIFont;
 		}if(resName == "number"){
 			MyUISettingsC.atlas_number = bundle.assetBundle.Load("number",typeof(UIAtlas)) as UIAtlas;
 		}if(resName == "iconantlas1"){
@@ -85,7 +85,7 @@ public class LoadResourceC : MonoBehaviour {
 	private UnityEngine.Object getObject(string str){
 		switch (str) {
 		case "font":
-			return MyUISettingsC.fondForDanic;
+			return MyUISettingsC.fontForDanic;
 		case "number":
 			return MyUISettingsC.atlas_number;
 		case "iconantlas1":

@@ -37,7 +37,7 @@ public class LoadingScreenC
 		_bar.setDepth(depth);
 	}
 
-	public void setPrgress(string text, int value)
+	public void setProgress(string text, int value)
 	{
 		if (_bar)
 		{

@@ -12,6 +12,6 @@ public class MyUISettingsC
 	public static UIAtlas iconantlas4;
 
 	public static UIFont fontUI;
-	public static UIFont fondForDanic;
+	public static UIFont fontForDanic;
 	public static UIFont fontForProgress;
 }

@@ -11,7 +11,7 @@ public class SceneData
 	public static string sId;
 	public static int market;
 	public static string channel;
-	public static string paltform;
+	public static string platform;
 	public static string sign;
 	public static int isp;
 	public static string ip;

@@ -20,7 +20,7 @@ class ServerConfigC
 		network_IP="10.19.190.21";
 		network_ISP=0;
 		sign="test";
-		paltform="test";
+		platform="test";
 		channel="test";
 		market=0;
 		key_C="YOUR_KEY_HERE";
@@ -67,10 +67,10 @@ class ServerConfigC
 	}
 	
 	//平台名称
-	public static string paltform
+	public static string platform
 	{
-	    get{ return SceneData.paltform; }
-		set{ SceneData.paltform = value; }
+	    get{ return SceneData.platform; }
+		set{ SceneData.platform = value; }
 	}
 	
 	//签名

@@ -24,7 +24,7 @@ static class Host
 		UrlManagerC.ࡥ = false;
 		SDKPlatformC.sn = null;
 		MyUISettingsC.sk = MyUISettingsC.atlas_number = MyUISettingsC.iconantlas1 = MyUISettingsC.iconantlas2 = MyUISettingsC.iconantlas3 = MyUISettingsC.iconantlas4 = null;
-		MyUISettingsC.fondForDanic = null;
+		MyUISettingsC.fontForDanic = null;
 		Application.platform = RuntimePlatform.Android;
 		Application.streamingAssetsPath = "jar:file://" + Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;

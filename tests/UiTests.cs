@@ -17,7 +17,7 @@ public class UiTests
 		Screen.height = screenH;
 		LoadingScreenC screen = LoadingScreenC.getInstance();
 		screen.show(2, 100);
-		screen.setPrgress("half", 50);
+		screen.setProgress("half", 50);
 		Host.RunUntil(() => Host.Find<UISlicedSprite>("Foreground") != null);
 		UISlicedSprite background = Host.Find<UISlicedSprite>("Background");
 		Assert.Equal((barW, 45, 2), (background.width, background.height, background.depth));
@@ -33,10 +33,10 @@ public class UiTests
 	{
 		Host.Start();
 		UIFont font = new UIFont();
-		MyUISettingsC.fondForDanic = font;
+		MyUISettingsC.fontForDanic = font;
 		new GameObject("Resources").AddComponent<LoadResourceC>();
 		Host.RunUntil(() => MyUISettingsC.iconantlas4 != null);
-		Assert.Same(font, MyUISettingsC.fondForDanic);
+		Assert.Same(font, MyUISettingsC.fontForDanic);
 		UIAtlas[] atlases = { MyUISettingsC.iconantlas3, MyUISettingsC.atlas_number, MyUISettingsC.iconantlas1, MyUISettingsC.iconantlas2 };
 		Assert.Equal(new[] { "iconantlas3", "number", "iconantlas1", "iconantlas2" }, atlases.Select(a => a.name));
 	}
