@@ -17,9 +17,9 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 	private float _labelZ = 0;
 	private bool _needUpdate =false;
 	private string _text = "button";
-	private int _fx = 0;
-	private int _fy = 0;
-	private float _cZ =0;
+	private int _colliderW = 0;
+	private int _colliderH = 0;
+	private float _colliderZ =0;
 	private bool _isChangeColor = false;
 
 	public UIAtlas atlas = MyUISettingsC.atlasButton;
@@ -87,8 +87,8 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 		updateLabelZ (_labelZ);
 
 	}
-	public void updateLabelZ(float zz){
-		_labelZ = zz;
+	public void updateLabelZ(float z){
+		_labelZ = z;
 		if (label != null) {
 			// Uses world position x, so the offset depends on where the button sits when this
 			// runs: beyond 50 either side the label is centred, otherwise it gets a 1,1 offset.
@@ -99,19 +99,19 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 				}
 		}
 	}
-	public float absFloat(float myf){
-		if (myf > 0) 
-			return myf;
+	public float absFloat(float value){
+		if (value > 0) 
+			return value;
 		else
-			return -myf;
+			return -value;
 	}
 
 	/// <summary>
 	/// onClick fires on press down, not on release.
 	/// </summary>
-	private void onPress (GameObject go, bool ip)
+	private void onPress (GameObject go, bool isPressed)
 	{
-		if (ip == true && onClick != null) {
+		if (isPressed == true && onClick != null) {
 			onClick (go);
 		}
 	}
@@ -242,10 +242,10 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 		_h = h;
 		_needUpdate = true;
 	}
-	public void setLocation (int zx, int y, int z = -10)
+	public void setLocation (int x, int y, int z = -10)
 	{
 
-		this.gameObject.transform.localPosition =new Vector3 (zx, y,  z);
+		this.gameObject.transform.localPosition =new Vector3 (x, y,  z);
 
 	}
 	
@@ -285,7 +285,7 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 		int depth = NGUITools.CalculateNextDepth (this.gameObject);
 		_boxCollider.enabled = _enabled;
 		
-		_boxCollider.center = new Vector3(0,0,_cZ);
+		_boxCollider.center = new Vector3(0,0,_colliderZ);
 		_boxCollider.size = new Vector3(_w,_h,0);
 		
 		SetButtonColor(_isChangeColor);
@@ -293,13 +293,13 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 		
 		// A custom collider size is reapplied last, otherwise the size set just above from _w and
 		// _h would replace it.
-		if(_fx!=0 && _fy!=0)
+		if(_colliderW!=0 && _colliderH!=0)
 		{
-			setColliderSize(_fx,_fy);
+			setColliderSize(_colliderW,_colliderH);
 		}
 	}
 	public void setColliderSize(int x,int y){
-		_fx = x; _fy = y; 
+		_colliderW = x; _colliderH = y; 
 		if (_boxCollider != null) {
 			_boxCollider.size = new Vector3 (x, y, 0);
 		}
@@ -314,7 +314,7 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 	}
 
 	public void setColliderZ(float z){
-		_cZ = z;
+		_colliderZ = z;
 		_needUpdate = true;
 	}
 	
@@ -367,10 +367,10 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 		}
 		if(_isChangeColor){
 
-			UIButtonColor Uic = this.gameObject.AddComponent<UIButtonColor>();
-			Uic.tweenTarget = _bg.gameObject;
+			UIButtonColor buttonColor = this.gameObject.AddComponent<UIButtonColor>();
+			buttonColor.tweenTarget = _bg.gameObject;
 			
-			Uic.hover = new Color(0.6f,1.0f,0.2f);
+			buttonColor.hover = new Color(0.6f,1.0f,0.2f);
 		}
 
 	}

@@ -207,7 +207,7 @@ public class CodeUpdateC : MonoBehaviour
 
 		if (atlasWww.error == null && atlasWww.isDone)
 		{
-			MyUISettingsC.sk = atlasWww.assetBundle.Load(atlasName, typeof(UIAtlas)) as UIAtlas;
+			MyUISettingsC.atlasAutoUpdate = atlasWww.assetBundle.Load(atlasName, typeof(UIAtlas)) as UIAtlas;
 
 			atlasWww.assetBundle.Unload(false);
 
@@ -511,7 +511,7 @@ public class CodeUpdateC : MonoBehaviour
 
 		if (File.Exists(this.localVersionPath))
 		{
-			this.StartCoroutine("loadDllScript");
+			this.StartCoroutine("loadLocalVersion");
 		}
 		else
 		{
@@ -554,9 +554,9 @@ public class CodeUpdateC : MonoBehaviour
 		stream.Close();
 	}
 
-	private IEnumerator loadDllScript()
+	private IEnumerator loadLocalVersion()
 	{
-		Debug.Log("loadDllScript");
+		Debug.Log("loadLocalVersion");
 
 		this.loadStartTime = Time.realtimeSinceStartup;
 
@@ -590,9 +590,9 @@ public class CodeUpdateC : MonoBehaviour
 			}
 			else
 			{
-				this.StopCoroutine("loadDllScript");
+				this.StopCoroutine("loadLocalVersion");
 
-				this.StartCoroutine("loadDllScript");
+				this.StartCoroutine("loadLocalVersion");
 			}
 		}
 	}
@@ -859,9 +859,9 @@ public class CodeUpdateC : MonoBehaviour
 
 					this.localVersionWww = null;
 
-					this.StopCoroutine("loadDllScript");
+					this.StopCoroutine("loadLocalVersion");
 
-					this.StartCoroutine("loadDllScript");
+					this.StartCoroutine("loadLocalVersion");
 				}
 			}
 		}

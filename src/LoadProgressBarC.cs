@@ -42,18 +42,18 @@ public class LoadProgressBarC : MonoBehaviour {
 	}
 	
 	IEnumerator loadAtlas(string resName){
-		string temp;
+		string path;
 		// Prefers a local copy under the resources root, falls back to the inlay path when that
 		// file is missing, and always asks the server on the Windows web player and editor.
-		temp = UrlManagerC.ResourcesRootPath (string.Empty) + "/uiatlas/" + UrlManagerC.getTypeByPlatForm (resName);
+		path = UrlManagerC.ResourcesRootPath (string.Empty) + "/uiatlas/" + UrlManagerC.getTypeByPlatForm (resName);
 		if(Application.platform == RuntimePlatform.WindowsWebPlayer || Application.platform == RuntimePlatform.WindowsEditor){
-			temp = UrlManagerC.GetServerFilePath ("/uiatlas/" + UrlManagerC.getTypeByPlatForm(resName));
-		}else if(!System.IO.File.Exists(temp)){
-			temp = UrlManagerC.GetInlayFilePath ("hhshResources/uiatlas/" + UrlManagerC.getTypeByPlatForm (resName));
-		}else if(System.IO.File.Exists(temp)){ 
-			temp = "file://"+temp;
+			path = UrlManagerC.GetServerFilePath ("/uiatlas/" + UrlManagerC.getTypeByPlatForm(resName));
+		}else if(!System.IO.File.Exists(path)){
+			path = UrlManagerC.GetInlayFilePath ("hhshResources/uiatlas/" + UrlManagerC.getTypeByPlatForm (resName));
+		}else if(System.IO.File.Exists(path)){ 
+			path = "file://"+path;
 		} 
-		WWW bundle = new WWW(temp);
+		WWW bundle = new WWW(path);
 		bundle.threadPriority = ThreadPriority.High;
 		yield return bundle;
 		if(bundle.error == null){

@@ -42,12 +42,12 @@ public class LoadResourceC : MonoBehaviour {
 			}
 			yield break;
 		}
-		string temp;
-		temp = UrlManagerC.ModelPath(resName, "uiatlas");
+		string path;
+		path = UrlManagerC.ModelPath(resName, "uiatlas");
 		if(UrlManagerC.useResourcesAtlas){
-			temp = UrlManagerC.ModuleAtlasPath (resName, string.Empty, "uiatlas").Replace ("?", string.Empty);
+			path = UrlManagerC.ModuleAtlasPath (resName, string.Empty, "uiatlas").Replace ("?", string.Empty);
 		}
-		WWW bundle = new WWW(temp);
+		WWW bundle = new WWW(path);
 		bundle.threadPriority = ThreadPriority.High;
 		yield return bundle;
 		// Unlike the bar's loader, a failed request is not retried: the item is removed and the

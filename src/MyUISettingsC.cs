@@ -3,7 +3,7 @@
 /// </summary>
 public class MyUISettingsC
 {
-	public static UIAtlas sk;
+	public static UIAtlas atlasAutoUpdate;
 	public static UIAtlas atlasButton;
 	public static UIAtlas atlas_number;
 	public static UIAtlas iconantlas1;

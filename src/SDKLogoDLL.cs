@@ -7,7 +7,7 @@ public class SDKLogoDLL : MonoBehaviour
 {
 	private void Start()
 	{
-		UICreateC.createUISprite(this.gameObject, "logo", 0, 0, null, MyUISettingsC.sk);
+		UICreateC.createUISprite(this.gameObject, "logo", 0, 0, null, MyUISettingsC.atlasAutoUpdate);
 
 		this.gameObject.AddComponent<LoadResourceC>();
 	}

@@ -34,7 +34,7 @@ public class TipDialogC : MonoBehaviour
 
 		button.name = text;
 
-		button.atlas = MyUISettingsC.sk;
+		button.atlas = MyUISettingsC.atlasAutoUpdate;
 
 		button.setText(text);
 

@@ -23,7 +23,7 @@ static class Host
 		UrlManagerC.ࢸ = string.Empty;
 		UrlManagerC.ࡥ = false;
 		SDKPlatformC.sn = null;
-		MyUISettingsC.sk = MyUISettingsC.atlas_number = MyUISettingsC.iconantlas1 = MyUISettingsC.iconantlas2 = MyUISettingsC.iconantlas3 = MyUISettingsC.iconantlas4 = null;
+		MyUISettingsC.atlasAutoUpdate = MyUISettingsC.atlas_number = MyUISettingsC.iconantlas1 = MyUISettingsC.iconantlas2 = MyUISettingsC.iconantlas3 = MyUISettingsC.iconantlas4 = null;
 		MyUISettingsC.fontForDanic = null;
 		Application.platform = RuntimePlatform.Android;
 		Application.streamingAssetsPath = "jar:file://" + Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
