@@ -135,9 +135,8 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 	private void onChange (GameObject go)
 	{
 		if (_groupName != null && _isSelected == false) {
-			bool isSelect = !_isSelected;
 			ButtonGroupC.getGroup (_groupName).reset ();
-			isSelected = isSelect;
+			isSelected = true;
 			
 
 				return;
@@ -228,7 +227,6 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 				return ;
 			}
 			_enabled = value;
-			ImageButtonTestC ibtn  = this.gameObject.GetComponent<ImageButtonTestC>(); 
 			_needUpdate = true;
 		}
 	}
@@ -282,7 +280,6 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 		_bg.MakePixelPerfect();
 		_bg.SetDimensions(_w,_h);
 		
-		int depth = NGUITools.CalculateNextDepth (this.gameObject);
 		_boxCollider.enabled = _enabled;
 		
 		_boxCollider.center = new Vector3(0,0,_colliderZ);

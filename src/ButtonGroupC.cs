@@ -57,7 +57,7 @@ public class ButtonGroupC
 		for (int i = 0; i < len; i++) {
 			comp = this._list [i];
 			
-			((comp as ButtonC)).isSelected = false;
+			(comp as ButtonC).isSelected = false;
 		}
 		
 	}

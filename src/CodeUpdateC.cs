@@ -82,7 +82,7 @@ public class CodeUpdateC : MonoBehaviour
 
 		DebugManager.EnableLog = false;
 
-		string resPathUrl = UrlManagerC.GetServerFilePath("/res_path.txt");
+		string resPathUrl = UrlManagerC.GetServerFilePath(ResPathFile);
 
 		WWW resPathWww = new WWW(resPathUrl);
 
@@ -320,7 +320,7 @@ public class CodeUpdateC : MonoBehaviour
 
 	private void gotoNextScene()
 	{
-		this.StartCoroutine("loadLocalDll", "message_protobuf.unity3d");
+		this.StartCoroutine("loadLocalDll", ProtobufDll);
 	}
 
 	private IEnumerator loadLocalDll(string dllName)
@@ -331,7 +331,7 @@ public class CodeUpdateC : MonoBehaviour
 		{
 			this.dllPath = UrlManagerC.ResourcesRootPath(string.Empty) + "/";
 
-			if (File.Exists(this.dllPath + "message_protobuf.unity3d") && File.Exists(this.dllPath + "work.unity3d"))
+			if (File.Exists(this.dllPath + ProtobufDll) && File.Exists(this.dllPath + WorkDll))
 			{
 				this.dllPath = "file://" + UrlManagerC.ResourcesRootPath(string.Empty) + "/";
 			}
@@ -359,9 +359,9 @@ public class CodeUpdateC : MonoBehaviour
 
 		if (this.localDllWww.isDone && this.localDllWww.error == null)
 		{
-			dllAsset = (this.localDllWww.assetBundle.Load(dllName.Replace(".unity3d", string.Empty), typeof(TextAsset)) as TextAsset);
+			dllAsset = this.localDllWww.assetBundle.Load(dllName.Replace(".unity3d", string.Empty), typeof(TextAsset)) as TextAsset;
 
-			if (dllName == "message_protobuf.unity3d")
+			if (dllName == ProtobufDll)
 			{
 				SceneData.protoBuff3 = System.Reflection.Assembly.Load(dllAsset.bytes);
 
@@ -377,11 +377,11 @@ public class CodeUpdateC : MonoBehaviour
 
 				this.localDllWww = null;
 
-				this.StartCoroutine("loadLocalDll", "work.unity3d");
+				this.StartCoroutine("loadLocalDll", WorkDll);
 
 				LoadingScreenC.getInstance().setProgress(string.Format("正在加载{0}%", 75), 75);
 			}
-			else if (dllName == "work.unity3d")
+			else if (dllName == WorkDll)
 			{
 				SceneData.assembly = System.Reflection.Assembly.Load(dllAsset.bytes);
 
@@ -393,7 +393,7 @@ public class CodeUpdateC : MonoBehaviour
 
 				LoadingScreenC.getInstance().setProgress(string.Format("正在加载{0}%", 100), 100);
 
-				this.Invoke("gotoAutoUpdate", 1f / 2f);
+				this.Invoke("gotoAutoUpdate", 0.5f);
 			}
 		}
 		else if (this.localDllWww != null && this.localDllWww.error != null)
@@ -431,7 +431,7 @@ public class CodeUpdateC : MonoBehaviour
 
 		this.localVersionRetries = 5;
 
-		this.Invoke("delayLoad", 1f / 2f);
+		this.Invoke("delayLoad", 0.5f);
 	}
 
 	private IEnumerator loadServerVersionScript()
@@ -519,7 +519,7 @@ public class CodeUpdateC : MonoBehaviour
 			{
 				this.isUpdating = true;
 
-				this.currentDllName = "message_protobuf.unity3d";
+				this.currentDllName = ProtobufDll;
 
 				this.toLoadServerDll();
 			}
@@ -603,7 +603,7 @@ public class CodeUpdateC : MonoBehaviour
 		{
 			this.isUpdating = true;
 
-			this.currentDllName = "message_protobuf.unity3d";
+			this.currentDllName = ProtobufDll;
 
 			this.toLoadServerDll();
 		}
@@ -651,7 +651,7 @@ public class CodeUpdateC : MonoBehaviour
 
 			this.serverDllWww = null;
 
-			if (dllName == "message_protobuf.unity3d")
+			if (dllName == ProtobufDll)
 			{
 				this.serverDllRetries = 5;
 
@@ -661,9 +661,9 @@ public class CodeUpdateC : MonoBehaviour
 
 				this.updateStep = 3;
 
-				this.StartCoroutine("loadServerDllToLocalScript", "work.unity3d");
+				this.StartCoroutine("loadServerDllToLocalScript", WorkDll);
 			}
-			else if (dllName == "work.unity3d")
+			else if (dllName == WorkDll)
 			{
 				this.updateStep = 4;
 			}
@@ -705,7 +705,7 @@ public class CodeUpdateC : MonoBehaviour
 	{
 		if (this.isUpdating)
 		{
-			this.updateProgress = (int)((float)this.updateStep / 4f * 100f);
+			this.updateProgress = (int)(this.updateStep / 4f * 100f);
 
 			LoadingScreenC.getInstance().setProgress(string.Format("正在更新程序{0}%", this.updateProgress), this.updateProgress);
 
@@ -727,13 +727,13 @@ public class CodeUpdateC : MonoBehaviour
 
 			if (this.serverDllWww != null)
 			{
-				if (this.currentDllName == "message_protobuf.unity3d")
+				if (this.currentDllName == ProtobufDll)
 				{
 					this.downloadProgress = (int)(this.serverDllWww.progress * 100f);
 
 					LoadingScreenC.getInstance().setProgress(string.Format("正在下载通信协议{0}%", this.downloadProgress), this.downloadProgress);
 				}
-				else if (this.currentDllName == "work.unity3d")
+				else if (this.currentDllName == WorkDll)
 				{
 					this.downloadProgress = (int)(this.serverDllWww.progress * 100f);
 

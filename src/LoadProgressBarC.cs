@@ -215,7 +215,7 @@ public class LoadProgressBarC : MonoBehaviour {
 		}
 		// Integer division: with w 690 and per 50 the fill is 345; per outside 0..100 is not
 		// clamped.
-		fgW = int.Parse((w*per/100).ToString());
+		fgW = w*per/100;
 		if (foreground) {
 			foreground.SetDimensions (fgW, (int)(45f * scale - 20));
 			tipBg.transform.localPosition = new Vector3 (fgW + 17f * scale, 6*scale, 0f);
