@@ -49,14 +49,14 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 	protected void createChildren ()
 	{
 		StyleC.init();
-		GameObject buttonSprite = this.gameObject;
+		GameObject go = this.gameObject;
 		this.gameObject.transform.localScale = new Vector3 (1, 1,1);
 		this.gameObject.transform.localPosition = new Vector3(this.gameObject.transform.localPosition.x, this.gameObject.transform.localPosition.y, this.gameObject.transform.localPosition.z);
 		 _boxCollider = NGUITools.AddWidgetCollider (this.gameObject);
 		UIEventListener uiEventListener = UIEventListener.Get (this.gameObject);
 		uiEventListener.onPress += onPress;
 		uiEventListener.onClick += onChange;
-		 _bg =  NGUITools.AddWidget<UISlicedSprite>(buttonSprite);
+		 _bg =  NGUITools.AddWidget<UISlicedSprite>(go);
 		_bg.depth = _depth;
 		_bg.name = "Background";
 		_bg.atlas = atlas;
@@ -64,7 +64,7 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 		_bg.transform.localPosition = new Vector3(0, 0, 0);
 		_bg.transform.localScale = new Vector3(_w, _h, 1);
 
-		label =  NGUITools.AddWidget<UILabel>(buttonSprite);
+		label =  NGUITools.AddWidget<UILabel>(go);
 		
 		label.name = "label";
 		label.text = "button";
@@ -78,7 +78,7 @@ public  class ButtonC : UnityEngine.MonoBehaviour
 			label.font = MyUISettingsC.fontUI;
 		} 
 		
-		ImageButtonTestC ibtn = buttonSprite.AddComponent<ImageButtonTestC>();
+		ImageButtonTestC ibtn = go.AddComponent<ImageButtonTestC>();
 		ibtn.target = _bg;
 		// Applies the stored selection state to the sprites; isSelected set before Start skipped
 		// this because _bg was null.
